@@ -1,0 +1,9 @@
+namespace Placeholder
+{
+	/// <summary>
+	/// Its namespace scopes the manifest resource name for myStrings.txt.
+	/// </summary>
+	class Sentinel
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace Arithmetic {
+    class Adder : MyPublicLib.SimpleInterface {
+        /// <summary>
+        /// Virtual so OffsetAdder's override applies even through an Adder reference.
+        /// </summary>
+        public virtual int ComputeSum(int b, int e) => b + e;
+    }
+}

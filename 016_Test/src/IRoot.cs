@@ -1,0 +1,10 @@
+namespace Test
+{
+	/// <summary>
+	/// This is the root contract: any implementer must provide root.
+	/// </summary>
+	public interface IRoot
+	{
+		string root ();
+	}
+}

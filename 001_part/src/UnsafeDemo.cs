@@ -12,4 +12,10 @@ internal class UnsafeDemo
     }
 
     static int value = 20;
+
+    static unsafe void Main()
+    {
+        fixed (int* number = &value) test(number);
+        Console.WriteLine("value = {0}", value);
+    }
 }

@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Reflection.Metadata;
+using System.Reflection.Metadata.Ecma335;
+using System.Reflection.PortableExecutable;
 using System.Runtime.CompilerServices;
 using System.Security;
 
@@ -12,6 +16,8 @@ using __uint32 = System.UInt32;
 
 unsafe partial class Module
 {
+    static int* dumperBuffer;
+
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* @new(__uint32 p0);
@@ -72,13 +78,55 @@ unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern void displayTypeDefs(IMetaDataImport* p0);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    /// <summary>
+    /// Prints the CLI header and the TypeDefs of the running program's own image.
+    /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    public static extern void dumpMetaData();
+    public static void dumpMetaData()
+    {
+        using (PEReader pe = new PEReader(File.OpenRead(System.Reflection.Assembly.GetEntryAssembly().Location)))
+        {
+            CorHeader cli = pe.PEHeaders.CorHeader;
+            Console.WriteLine("CLI header: runtime {0}.{1}, flags {2}, entry point token 0x{3:X8}",
+                              cli.MajorRuntimeVersion, cli.MinorRuntimeVersion, cli.Flags, cli.EntryPointTokenOrRelativeVirtualAddress);
+            Console.WriteLine("Metadata: RVA 0x{0:X8}, size {1}",
+                              cli.MetadataDirectory.RelativeVirtualAddress, cli.MetadataDirectory.Size);
+            MetadataReader md = pe.GetMetadataReader();
+            foreach (TypeDefinitionHandle h in md.TypeDefinitions)
+            {
+                TypeDefinition t = md.GetTypeDefinition(h);
+                Console.WriteLine("TypeDef 0x{0:X8} {1} ({2}) extends {3}",
+                                  MetadataTokens.GetToken(h), TypeDeforRefName(md, h), t.Attributes, TypeDeforRefName(md, t.BaseType));
+            }
+        }
+    }
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    static string TypeDeforRefName(MetadataReader md, EntityHandle h)
+    {
+        if (h.IsNil) return "nothing";
+        if (h.Kind == HandleKind.TypeDefinition)
+        {
+            TypeDefinition t = md.GetTypeDefinition((TypeDefinitionHandle)h);
+            return QualifiedName(md, t.Namespace, t.Name);
+        }
+        if (h.Kind == HandleKind.TypeReference)
+        {
+            TypeReference r = md.GetTypeReference((TypeReferenceHandle)h);
+            return QualifiedName(md, r.Namespace, r.Name);
+        }
+        return string.Format("0x{0:X8}", MetadataTokens.GetToken(h));
+    }
+
+    static string QualifiedName(MetadataReader md, StringHandle ns, StringHandle name)
+    {
+        return ns.IsNil ? md.GetString(name) : md.GetString(ns) + "." + md.GetString(name);
+    }
+
     [SuppressUnmanagedCodeSecurity]
-    public static extern __int32 MyTest(__int32 p0);
+    public static __int32 MyTest(__int32 p0)
+    {
+        return p0 * 2;
+    }
 
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
@@ -228,6 +276,15 @@ public unsafe class MetaDataDumper
     public static void dumpme()
     {
         Module.dumpMetaData();
+    }
+
+    /// <summary>
+    /// Calls Module.MyTest through a function pointer, which compiles to calli.
+    /// </summary>
+    public static void calliTest()
+    {
+        delegate*<__int32, __int32> myTest = &Module.MyTest;
+        Console.WriteLine("calli Module.MyTest({0}) returned {1}", 21, myTest(21));
     }
 }
 

@@ -1,8 +1,8 @@
 namespace Adjustments {
     class OffsetAdder : Arithmetic.Adder {
         /// <summary>
-        /// Example: ComputeSum(150, 50) returns 100; sums below 100 go negative.
+        /// Example: sum(150, 50) returns 100; sums below 100 go negative.
         /// </summary>
-        public override int ComputeSum(int b, int e) => b + e - 100;
+        public override int sum(int b, int e) => b + e - 100;
     }
 }

@@ -170,7 +170,7 @@ namespace MyPublicLib
 		}
 		public static void dumpMetaData()
 		{
-			global::b.MetaDataDumper.A();
+			global::MetaDataDumper.dumpme();
 			return;
 		}
 

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Reflection.Emit; 
 
-using MyPrivateLib;
 
 namespace MyPublicLib {
 class ChildClass :  SimpleTest {
@@ -21,11 +20,11 @@ class ChildClass :  SimpleTest {
   }
   internal ChildClass(int i, int j) : base(i){}
 
-  internal override void testLock() {
+  internal override void LockTest() {
     Console.WriteLine("ChildClass.testLock() called");
     // Runs after the message, so the child line always prints before any output from the base
     // method.
-    base.testLock();
+    base.LockTest();
   }
   internal void testNonVirtual() {
     Console.WriteLine("ChildClass.testNonVirtual() called");

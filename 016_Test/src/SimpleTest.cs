@@ -316,9 +316,7 @@ namespace Test
 			{
 				for (j = 0; j < 5; j ++)
 				{
-					// k is never reset, so after a goto to outer the inner loop resumes from k;
-					// with l = 7, k stops at 4 and control jumps back to outer again and again.
-					for (; k < l; k ++)
+					for (; k > l; k ++)
 					if (k == 4)
 						goto outer;
 
@@ -683,6 +681,7 @@ namespace Test
 
 			public NestedType (int num)
 			{
+				pData = num;
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Threading.Tasks;
 using Xunit;
 
 public class SimpleLibTests
@@ -19,6 +20,17 @@ public class SimpleLibTests
             "Testing property Which = 1000", "Testing indexer ...", "100", "");
 
         Assert.Equal(expected, Runner.Run("016_Test"));
+    }
+
+    [Fact]
+    public void LabelledStatementLeavesTheLoopAfterItsJump()
+    {
+        MethodInfo labelled = typeof(Test.SimpleTest).GetMethod("testLabelledStatement", BindingFlags.NonPublic | BindingFlags.Static);
+        string printed = null;
+        Task run = Task.Run(() => printed = Runner.Capture(() => labelled.Invoke(null, new object[] { 6L })));
+
+        Assert.True(run.Wait(10000), "testLabelledStatement(6) never returned");
+        Assert.Equal("12\n", printed);
     }
 
     [Fact]

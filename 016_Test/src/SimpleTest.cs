@@ -316,9 +316,9 @@ namespace Test
 			{
 				for (j = 0; j < 5; j ++)
 				{
-					for (; k > l; k ++)
+					for (; k < l; k ++)
 					if (k == 4)
-						goto outer;
+						{ k ++; goto outer; }
 
 					l ++;
 				}

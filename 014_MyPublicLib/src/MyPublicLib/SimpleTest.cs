@@ -120,19 +120,19 @@ namespace MyPublicLib
 			test();
 			long lngData = 1000;
 			double dblData = 12.3;
-			SimpleTest.T1(new object[] {lngData, dblData});
+			SimpleTest.testLong(new object[] {lngData, dblData});
 			
 			SimpleTest st1 = new SimpleTest(100);
-			st1.T2();
+			st1.testDupX();
 			testForLoop();
-			T7(5);
-			T14(6);
-			T3();
-			T4(4);
-			T5(true);
-			T5(false);
-			T6(true);
-			T6(false);
+			testWhileLoop(5);
+			testLabelledStatement(6);
+			arrayTest();
+			testSwitch(4);
+			testException(true);
+			testException(false);
+			testFinally(true);
+			testFinally(false);
 			// test standard call
 			st = new SimpleTest(100);
 			st.LockTest();
@@ -182,12 +182,12 @@ namespace MyPublicLib
 		/// Takes a params array so callers can pass mixed boxed values; the contents are never read
 		/// and the result is always 0.
 		/// </summary>
-		private static int T1(params object[] o)
+		private static int testLong(params object[] o)
 		{
 			int i = 0;
 			return i;
 		}
-		private void T2()
+		private void testDupX()
 		{
 			int j = 0;
 			// Assigns the field first and then copies it into i, so both printed values match:
@@ -197,7 +197,7 @@ namespace MyPublicLib
 			Console.WriteLine("You should see 110 here : " + (j = this.v));
 			return;
 		}
-		private static void T3()
+		private static void arrayTest()
 		{
 			int[] myIntArray = new int[10];
 			string[] myStrArray = new String[10];
@@ -234,10 +234,10 @@ namespace MyPublicLib
 			for(int i = 0; i < 100; i++) sum++;
 			Console.WriteLine(sum);
 		}
-		private static void T7(int i){
+		private static void testWhileLoop(int i){
 			for(int j = 0; j < i; j++) Console.WriteLine(j);
 		}
-		private static void T9(long sum)
+		private static void testContinueStatement(long sum)
 		{
 			sum++;
 			for(int i = 0; i < 5; i++){
@@ -246,7 +246,7 @@ namespace MyPublicLib
 			}
 			Console.WriteLine(sum);
 		}
-		private static void T4(long sum)
+		private static void testBreakStatement(long sum)
 		{
 			sum++;
 			for(int i = 0; i < 5; i++){
@@ -260,7 +260,7 @@ namespace MyPublicLib
 		/// is false, so its body and the goto never run. sum++ belongs to the outer for and runs 5
 		/// times, so 12 is printed.
 		/// </summary>
-		private static void T14(long sum)
+		private static void testLabelledStatement(long sum)
 		{
 			sum++;
 			int i=0;
@@ -278,7 +278,7 @@ outLoop:
 			}
 			Console.WriteLine((int)sum);
 		}
-		private int T13(int x){
+		private int loopTest(int x){
 			int j;
 			for(j=0;j < x;j++){
 				if(j==0)
@@ -290,10 +290,9 @@ outLoop:
 			return j;
 		}
 		/// <summary>
-		/// RunIt's int literal binds to this overload rather than T4(long). Months 9 to 11 have no
-		/// case and fall to "Default".
+		/// Months 9 to 11 have no case and fall to "Default".
 		/// </summary>
-		private static void T4(int month){
+		private static void testSwitch(int month){
 			string monthName = null;
 			switch(month){
 				case 1:
@@ -330,7 +329,7 @@ outLoop:
 			Console.WriteLine(monthName);
 		}
 		    
-		private static void T9(int month){
+		private static void testSwitch_1(int month){
 			string monthName = null;
 			switch (month){
 				case 1:
@@ -367,7 +366,7 @@ outLoop:
 			}
 			Console.WriteLine(monthName);
 		}
-		private static void t8(int month){
+		private static void testSwitch_2(int month){
 			string monthName = null;
 			switch(month){
 				case 1:
@@ -411,10 +410,10 @@ outLoop:
 			}
 			Console.WriteLine(monthName);
 		}
-		private static void T5(bool flag){
+		private static void testException(bool flag){
 			try
 			{
-				T10(flag);
+				throwException(flag);
 			}
 			catch(SimpleException e)
 			{
@@ -422,16 +421,16 @@ outLoop:
 			}
 		}
 		/// <summary>
-		/// The finally line prints whether or not T10 threw. The inner catch handles the exception
-		/// first.
+		/// The finally line prints whether or not throwException threw. The inner catch handles the
+		/// exception first.
 		/// </summary>
-		private static void T6(bool flag)
+		private static void testFinally(bool flag)
 		{
 			try
 			{
 				try
 				{
-					T10(flag);
+					throwException(flag);
 				}
 				catch(SimpleException e)
 				{
@@ -442,7 +441,7 @@ outLoop:
 				Console.WriteLine("Finally clause called");
 			}
 		}
-		private static void T10(bool flag){
+		private static void throwException(bool flag){
 			if(flag) throw new SimpleException();
 		}
 
@@ -479,7 +478,7 @@ outLoop:
 		/// <summary>
 		/// Maps the sign of i to a word. Zero is its own case.
 		/// </summary>
-		private static string process1(int i)
+		private static string myStringMethod(int i)
 		{
 			if(i > 0) return "positive";
 			else if(i < 0) return "negative";
@@ -487,7 +486,7 @@ outLoop:
 		}
 		private void testDelegate()
 		{
-			SimpleDelegate sd = new SimpleDelegate(SimpleTest.process1);
+			SimpleDelegate sd = new SimpleDelegate(SimpleTest.myStringMethod);
 			Console.WriteLine("{0} is {1};", 5, sd(5));
 		}
 
@@ -495,23 +494,23 @@ outLoop:
 		/// Always succeeds with 34. The out parameter must be assigned before returning, unlike the
 		/// ref version below.
 		/// </summary>
-		private bool TryParse(out int result){
+		private bool testOutParam(out int result){
 			result = 34;
 			return true;
 		}
 
-		private bool TryParse1(ref int result){
+		private bool testRefParam(ref int result){
 			result = 34;
 			return true;
 		}
 
-		private void test_unsafe(int num){
+		private void testIfStatement(int num){
 			if(num == 0) return;
 			int y = 50;
 			int x = 200;
 		}
 
-		private void test_unsafe1(
+		private void marshalTest(
 			[MarshalAs(UnmanagedType.LPArray, 
 				SizeParamIndex=0, 
 				SizeConst=40)] int[] arr){

@@ -36,7 +36,7 @@ namespace MyPublicLib
 		[Markers.DescribeAttribute(true)]
 		private const SimpleTest o = null;
 		protected internal int which;
-		private byte[] t = new byte[10];
+		private byte[] days = new byte[10];
 		[MarshalAs(UnmanagedType.LPStr)] 
 		public string lpstr;
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst=20)] 
@@ -45,7 +45,7 @@ namespace MyPublicLib
 		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=256)] 
 		public string FixedText;
 
-		private int v = 100;
+		private int count = 100;
 
 		[Markers.DescribeAttribute]
 		protected static event ChangedEventHandler Changed;
@@ -57,12 +57,12 @@ namespace MyPublicLib
 		}
 
 		/// <summary>
-		/// The long index is bounds-checked against the 10-byte buffer t. Values outside 0..9 throw
-		/// IndexOutOfRangeException.
+		/// The long index is bounds-checked against the 10-byte buffer days. Values outside 0..9
+		/// throw IndexOutOfRangeException.
 		/// </summary>
 		public byte this[long index] {
-		    get {return t[index];}
-		    set {t[index] = value;}
+		    get {return days[index];}
+		    set {days[index] = value;}
 		}
 
 		protected virtual void OnChanged(EventArgs e) {
@@ -101,7 +101,7 @@ namespace MyPublicLib
 		delegate string SimpleDelegate(int i);
 		
 		/// <summary>
-		/// Only sets which. The other fields keep their initializers, for example v = 100.
+		/// Only sets which. The other fields keep their initializers, for example count = 100.
 		/// </summary>
 		protected SimpleTest(int x){which = x;}
 		protected SimpleTest(int x, string str) : this(x)
@@ -191,10 +191,10 @@ namespace MyPublicLib
 		{
 			int j = 0;
 			// Assigns the field first and then copies it into i, so both printed values match:
-			// starting from v = 100 this gives 110.
-			int i = this.v = this.v + 10;
+			// starting from count = 100 this gives 110.
+			int i = this.count = this.count + 10;
 			Console.WriteLine("You should see 110 here : " + i);
-			Console.WriteLine("You should see 110 here : " + (j = this.v));
+			Console.WriteLine("You should see 110 here : " + (j = this.count));
 			return;
 		}
 		private static void arrayTest()
@@ -208,8 +208,8 @@ namespace MyPublicLib
 			}
 			Console.WriteLine(myIntArray[3]);
 			Console.WriteLine(myStrArray[3]);
-			int[,] jaggedArray = new int[10,10];
-			int[,] jaggedArray1 = new int[6,20];
+			int[,] rectangularArray = new int[10,10];
+			int[,] rectangularArray1 = new int[6,20];
 
 			return;
 		}

@@ -56,9 +56,7 @@ class UseSimpleLib : SimpleTest, SimpleTest.NestedInterface
 
    int testSub(MyNestedClass a, MyNestedClass.DeepNestedClass b)
    {
-      int val_b = 123;
-
-      return val_b;
+      return 123;
    }
 
    public override String ToString() { return "huisinro"; }

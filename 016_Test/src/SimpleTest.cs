@@ -27,7 +27,7 @@ namespace Test
 
 		
 		const bool yes = true;
-		const byte b = (byte)0xff;
+		const byte b = 0xff;
 		const int ONE = 1;
 		const string WELBEZO = "Alex";
 		

@@ -184,8 +184,7 @@ namespace MyPublicLib
 		/// </summary>
 		private static int testLong(params object[] o)
 		{
-			int i = 0;
-			return i;
+			return 0;
 		}
 		private void testDupX()
 		{
@@ -276,7 +275,7 @@ outLoop:
 				// Leaves the while after one pass; only the goto could restart it.
 				break;
 			}
-			Console.WriteLine((int)sum);
+			Console.WriteLine(sum);
 		}
 		private int loopTest(int x){
 			int j;
@@ -466,9 +465,7 @@ outLoop:
 			ConstructorInfo ci = theType.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[1]{typeof(int)}, null);
 			// The argument array must match the single int parameter. A boxed 100 selects
 			// ChildClass(int).
-			object newObj = ci.Invoke(new object[1]{(int)100});
-
-			return (Children.ChildClass)newObj;
+			return (Children.ChildClass)ci.Invoke(new object[1]{100});
 		}
 		private void testForeach(){
 			int[] myInt = {4,5,6,1,2,3,-2,-1,0};
@@ -562,9 +559,9 @@ outLoop:
 		private void test7(){}
 		[Markers.DescribeAttribute((ushort)123, 'C')]
 		private void test11(){}
-		[Markers.DescribeAttribute((object)(TypeAttributes.Public))]
+		[Markers.DescribeAttribute(TypeAttributes.Public)]
 		private void test8(){}
-		[Markers.DescribeAttribute((object)new uint[]{123, 456})]
+		[Markers.DescribeAttribute(new uint[]{123, 456})]
 		private void test9(){}
 
 		private int tempLocalTest(){

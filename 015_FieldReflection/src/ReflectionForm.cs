@@ -9,7 +9,7 @@ namespace FieldReflection
 		private int which;
 		private System.Windows.Forms.Button testButton;
 
-		private string trash;
+		private string name;
 	
 		/// <summary>
 		/// Skips InitializeComponent, so this instance has no controls and only holds test data.
@@ -17,7 +17,7 @@ namespace FieldReflection
 		private ReflectionForm(int p)
 		{
 			this.which = p;
-			this.trash = "Jordan Example";
+			this.name = "Jordan Example";
 		}
 	
 		public ReflectionForm()
@@ -52,7 +52,7 @@ namespace FieldReflection
 			{
 				System.Windows.Forms.MessageBox.Show (ex.Message);
 			}
-			System.Windows.Forms.MessageBox.Show("name = "+f.trash);
+			System.Windows.Forms.MessageBox.Show("name = "+f.name);
 		}
 	
 		protected override void Dispose( bool disposing )

@@ -4,16 +4,16 @@ namespace Children
 {
 	internal class ChildClass : MyPublicLib.SimpleTest
 	{
-		private int i;
+		private int which;
 		public string Note;
 		public ChildClass(){}
 		/// <summary>
-		/// The base constructor sets which = x before this body runs. The field i is never
-		/// assigned, so this line always prints 0.
+		/// The base constructor sets base.which = x before this body runs. This class's own which is
+		/// never assigned, so the first line always prints 0.
 		/// </summary>
 		internal ChildClass(int x) : base(x){
-			Console.WriteLine("this.which = {0}", i); 
-			Console.WriteLine("base.which = {0}", which); 
+			Console.WriteLine("this.which = {0}", which); 
+			Console.WriteLine("base.which = {0}", base.which); 
 		}
 		internal ChildClass(int x, int y) : base(x){}
 		/// <summary>

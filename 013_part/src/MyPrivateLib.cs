@@ -206,11 +206,11 @@ unsafe partial class Module
     /// </summary>
     public static __int32 AllocQuickBytes(QuickBytesBase* i, __uint32 iItems)
     {
-        __int32 @as;
+        __int32 hr;
         if (iItems <= (__uint32)(*(int*)((byte*)i + 8)))
         {
             *(int*)((byte*)i + 4) = (__int32)iItems;
-            @as = 0;
+            hr = 0;
         }
         else
         {
@@ -219,7 +219,7 @@ unsafe partial class Module
             {
                 // This is the standard E_OUTOFMEMORY HRESULT. On this path the pointer, size and
                 // capacity are all left unchanged, so the old contents stay valid.
-                @as = unchecked((__int32)0x8007000E);
+                hr = unchecked((__int32)0x8007000E);
             }
             else
             {
@@ -241,11 +241,11 @@ unsafe partial class Module
                 *(int*)((byte*)i + 8) = (__int32)iItems + 128;
                 *(int*)((byte*)i + 4) = (__int32)iItems;
                 *(int*)((byte*)i + 0) = (__int32)s;
-                @as = 0;
+                hr = 0;
             }
         }
 
-        return @as;
+        return hr;
     }
 
     /// <summary>

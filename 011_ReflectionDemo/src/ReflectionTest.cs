@@ -17,9 +17,9 @@ class ReflectionTest {
       try {
          // GetField returns null for an unknown name rather than throwing, so the exception
          // printed comes from calling GetValue on null.
-         FieldInfo prop = typeof(ReflectionTest).GetField("which123",
+         FieldInfo field = typeof(ReflectionTest).GetField("which123",
             BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-         Console.WriteLine("You should see {0}, here: {1}", val, prop.GetValue(t));
+         Console.WriteLine("You should see {0}, here: {1}", val, field.GetValue(t));
       } catch (Exception ex) {
          Console.WriteLine("You should see an exception here:");
          Console.WriteLine(ex);
@@ -28,8 +28,8 @@ class ReflectionTest {
 
       try {
          // NonPublic and Instance are both required because the field is private and not static.
-         FieldInfo prop = typeof(ReflectionTest).GetField("which", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-         Console.WriteLine("You should see {0}, here: {1}", val, prop.GetValue(t));
+         FieldInfo field = typeof(ReflectionTest).GetField("which", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+         Console.WriteLine("You should see {0}, here: {1}", val, field.GetValue(t));
       } catch (Exception ex) {
          Console.WriteLine(ex);
       }

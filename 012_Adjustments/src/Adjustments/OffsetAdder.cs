@@ -3,6 +3,6 @@ namespace Adjustments {
         /// <summary>
         /// Example: sum(150, 50) returns 100; sums below 100 go negative.
         /// </summary>
-        public override int sum(int b, int e) => b + e - 100;
+        public override int sum(int x, int y) => x + y - 100;
     }
 }

@@ -3,6 +3,6 @@ namespace Arithmetic {
         /// <summary>
         /// Virtual so OffsetAdder's override applies even through an Adder reference.
         /// </summary>
-        public virtual int sum(int b, int e) => b + e;
+        public virtual int sum(int x, int y) => x + y;
     }
 }
